@@ -147,14 +147,20 @@ public class ArcadeDisplay : MonoBehaviour {
 	
 	public void BuyFewCoins()
 	{
+		CoinGUI.PlusCoins(1000);
+		SetArcade(currentDisplayArcade);
 	}
 	
 	public void BuyAverageCoins()
 	{
+		CoinGUI.PlusCoins(2500);
+		SetArcade(currentDisplayArcade);
 	}
 	
 	public void BuyLotsCoins()
 	{
+		CoinGUI.PlusCoins(4000);
+		SetArcade(currentDisplayArcade);
 	}
 	
 	void OnMouseDown()

@@ -8,8 +8,8 @@ public class DailySlotRoll : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// The check is skipped until "firstRunMenu" has been set to 1.
-		if (PlayerPrefs.GetInt("firstRunMenu") == 1)
+		// The check is skipped until the first run has set "firstRun" to 1.
+		if (PlayerPrefs.GetInt("firstRun") == 1)
 			StartCoroutine(CheckDailySlot());
 	}
 

@@ -207,14 +207,15 @@ public class SlotMachine : MonoBehaviour {
 	}
 
 	public void BuyFewCoins () {
+		CoinGUI.PlusCoins (1000);
 	}
 
 	public void BuyAverageCoins () {
-
+		CoinGUI.PlusCoins (2500);
 	}
 
 	public void BuyLotsCoins () {
-
+		CoinGUI.PlusCoins (4000);
 	}
 
 	void ShowDisplay () {
