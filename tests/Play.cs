@@ -9,9 +9,11 @@ static class Play
 {
     static Play() => Scenes.RegisterAll();
 
-    public static void Start(params string[] commands)
+    public static void Start(params string[] commands) => Seeded(0, commands);
+
+    public static void Seeded(int seed, params string[] commands)
     {
-        Host.Reset();
+        Host.Reset(seed);
         Do(commands);
     }
 
