@@ -1,6 +1,7 @@
 // Stand-in for Unity's static services the scripts in src/ call: Time, Input, Screen, PlayerPrefs
-// (in memory) and Application. The host sets time, input and platform; the page and OS calls
-// (OpenURL, ExternalEval, ExternalCall, Quit) print a line, as there is no browser or shell here.
+// (in memory) and Application. The host sets time, input and platform; the OS and page calls
+// (OpenURL, Quit, and on a web player ExternalEval and ExternalCall) print a line, as there is no
+// browser or shell here.
 using System.Collections.Generic;
 
 namespace UnityEngine
