@@ -98,11 +98,13 @@ public static class Commands
         else PlayerPrefs.SetString(key, value);
     }
 
-    // What a player would see: the scene, every active Text, the sheep's hat and the buttons to press.
+    // What a player would see: the scene, every active Text and input field, the sheep's hat and the
+    // buttons to press.
     static void Show()
     {
         Console.WriteLine("scene " + Application.loadedLevelName);
         foreach (Text text in Host.Components<Text>()) Console.WriteLine("text " + text.name + ": " + text.text);
+        foreach (InputField field in Host.Components<InputField>()) Console.WriteLine("field " + field.name + ": " + field.text);
         Hats hats = Host.Components<Hats>().FirstOrDefault();
         if (hats != null) Console.WriteLine("hat " + (hats.GetCurrentHat() == null ? "none" : hats.GetCurrentHat().name));
         foreach (Button button in Host.Components<Button>().Where(b => b.interactable)) Console.WriteLine("button " + button.name);
