@@ -271,12 +271,6 @@ namespace UnityEngine
         static void DestroyNow(Object target)
         {
             if (target.destroyed) return;
-            if (target is Component component)
-            {
-                Retire(component, component.gameObject.activeInHierarchy && component.gameObject.inScene);
-                component.gameObject.components.Remove(component);
-                return;
-            }
             var go = (GameObject)target;
             DestroyTree(go, go.activeInHierarchy && go.inScene);
             Transform parent = go.transform.parentTransform;
@@ -287,19 +281,17 @@ namespace UnityEngine
         static void DestroyTree(GameObject go, bool live)
         {
             live &= go.active;
-            foreach (Component c in go.components.ToArray()) Retire(c, live);
+            foreach (Component c in go.components.ToArray())
+            {
+                if (c is MonoBehaviour script && script.awoken && !script.destroyed)
+                {
+                    if (live && script.enabled) Send(script, "OnDisable");
+                    Send(script, "OnDestroy");
+                }
+                c.destroyed = true;
+            }
             go.destroyed = true;
             foreach (Transform child in go.transform.children.ToArray()) DestroyTree(child.gameObject, live);
-        }
-
-        static void Retire(Component c, bool live)
-        {
-            if (c is MonoBehaviour script && script.awoken && !script.destroyed)
-            {
-                if (live && script.enabled) Send(script, "OnDisable");
-                Send(script, "OnDestroy");
-            }
-            c.destroyed = true;
         }
 
         // Copies the whole hierarchy; references to objects inside it point at the copies.

@@ -18,7 +18,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         internal Num.Vector3 N => new Num.Vector3(x, y, z);
         internal static Vector3 From(Num.Vector3 v) => new Vector3(v.X, v.Y, v.Z);
 

@@ -154,7 +154,7 @@ public class RunTests
         Run(0);
         Do("click pauseButton PauseGame");
         Assert.Equal(0, Time.timeScale);
-        float score = One<StatTracker>().GetScore(), time = Time.time;
+        float time = Time.time;
         Do("wait 1");
         Assert.Equal(time, Time.time);
         Do("click pauseButton UnPauseGame");
@@ -165,7 +165,7 @@ public class RunTests
         Assert.Equal("1", Text("unpauseCountDown"));
         Do("wait 1");
         Assert.Equal(1, Time.timeScale);
-        Assert.False(Find("pausePanel") != null);
+        Assert.Null(Find("pausePanel"));
         Do("background on");
         Assert.Equal(0, Time.timeScale);
         Clean();
