@@ -13,11 +13,13 @@ public class RunTests
         Rotate world = One<Rotate>();
         Quaternion before = world.transform.rotation;
         float speed = world.GetSpeed();
-        Do("wait 4");
+        Do("wait 9");
         Assert.NotEqual(before.eulerAngles, world.transform.rotation.eulerAngles);
         Assert.True(world.GetSpeed() > speed);
         Assert.True(Count("enemy") > 5);
         Assert.True(Count("parentHatBox") > 0);
+        Assert.True(Count("coin") > 0);
+        Assert.Contains(Host.Components<Collider>(), c => c.name == "fire");
         Assert.Equal("0", Text("superiority"));
         Do("hit hatBox", "wait 1");
         Assert.Equal("x1", Text("hats"));
