@@ -37,7 +37,7 @@ public class SceneTransitions : MonoBehaviour {
 		leftCurtainRect = leftCurtain.GetComponent<RectTransform> ();
 		rightCurtainRect = rightCurtain.GetComponent<RectTransform> ();
 
-		StartCoroutine (OpenCurtains ());
+		StartCoroutine ("OpenCurtains");
 
 	}
 
@@ -88,10 +88,12 @@ public class SceneTransitions : MonoBehaviour {
 
 	public void StartCloseCurtains (int newScene) {
 		// Guards against a second request starting another load while the first is still running.
+		// Opening stops first, so the curtains close from where they are.
 		if (!curtainsClosing) {
 			curtainsClosing = true;
 			nextScene = newScene;
 
+			StopCoroutine ("OpenCurtains");
 			StartCoroutine (CloseCurtains ());
 			// Loading runs beside the closing animation, but the scene is held back until the
 			// curtains are fully shut.

@@ -85,7 +85,9 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Frame();
         }
 
-        public static void Frame()
+        // A frame; input events given to it reach the scripts after Start, as the engine's do, and
+        // what they create starts before Update.
+        public static void Frame(Action events = null)
         {
             frame++;
             float step = 1f / Fps;
@@ -95,12 +97,12 @@ namespace UnityEngine
             Time.time = (float)time;
             Time.realtimeSinceStartup = (float)realtime;
 
-            foreach (MonoBehaviour script in Scripts())
-                if (!script.started && Alive(script) && script.enabled)
-                {
-                    script.started = true;
-                    Send(script, "Start");
-                }
+            StartScripts();
+            if (events is object)
+            {
+                events();
+                StartScripts();
+            }
             foreach (MonoBehaviour script in Scripts())
                 if (script.started && Alive(script) && script.enabled) Send(script, "Update");
             foreach (Repeat repeat in repeats.ToArray())
@@ -118,6 +120,16 @@ namespace UnityEngine
             if (pendingLoad is object && pendingLoad.allowSceneActivation) LoadScene(pendingLoad.scene);
             DestroyDue();
             Input.down.Clear();
+        }
+
+        static void StartScripts()
+        {
+            foreach (MonoBehaviour script in Scripts())
+                if (!script.started && Alive(script) && script.enabled)
+                {
+                    script.started = true;
+                    Send(script, "Start");
+                }
         }
 
         // Input: a pressed key counts as down for the frame that follows.
@@ -145,6 +157,14 @@ namespace UnityEngine
             Collider collider = target.GetComponent<Collider>();
             if (collider is null || !collider.enabled) return;
             foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>()) Send(script, "OnMouseDown");
+        }
+        // A UI event runs one handler: the method on the first of the object's scripts that has it,
+        // or a button's onClick; what it throws is reported.
+        public static void Click(GameObject target, string name, object value) => SendMessage(target, name, value, true);
+        public static void Click(UI.Button button)
+        {
+            try { button.onClick?.Invoke(); }
+            catch (Exception e) { Report(e, (MonoBehaviour)button.onClick.Target, button.onClick.Method.Name); }
         }
         public static void ApplicationPause(bool paused)
         {
@@ -404,11 +424,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void SendMessage(GameObject target, string name, object value)
+        internal static void SendMessage(GameObject target, string name, object value, bool firstOnly = false)
         {
             bool received = false;
             foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-                if (Method(script.GetType(), name, value is object) is object)
+                if (Method(script.GetType(), name, value is object) is object && !(firstOnly && received))
                 {
                     received = true;
                     Call(script, name, value);

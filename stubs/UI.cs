@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI types (UnityEngine.UI) and the one EventSystems type HatDisplay's using
-// needs. They keep the values scripts set and read; a slider calls its onValueChanged handler, the
-// event the scene wires to a script.
+// needs. They keep the values scripts set and read; a slider calls its onValueChanged handler and a
+// button's press (Host.Click) its onClick handler, the events the scene wires to a script.
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
@@ -25,7 +25,10 @@ namespace UnityEngine.UI
         public bool IsInteractable() => interactable;
     }
 
-    public class Button : Selectable { }
+    public class Button : Selectable
+    {
+        public System.Action onClick;
+    }
 
     public class Slider : Selectable
     {

@@ -17,10 +17,10 @@ public class MenuTests
         MenuManager menu = One<MenuManager>();
         Assert.True(menu.rollSlots.interactable);
         Assert.True(menu.rollAd.interactable);
-        Do("click GameManager RollAd");
+        Do("click rollAd");
         Assert.Equal(150, Pref("totalCoins"));
         Assert.False(menu.rollAd.interactable);
-        Do("click GameManager RollSlot", "wait 1");
+        Do("click rollSlots", "wait 1");
         Assert.Equal("SlotMachine", Application.loadedLevelName);
         Clean();
     }
@@ -94,7 +94,7 @@ public class MenuTests
         Do("click Options ShowCredits");
         Assert.True(Find("creditsPanel").activeSelf);
         Assert.True(Find("adButton").GetComponent<Button>().interactable);
-        Do("click Options SwapAdFreePanel", "click Options RemoveAds");
+        Do("click adButton", "click Options RemoveAds");
         Assert.Equal(1, Pref("adFree"));
         Assert.Equal(0, Pref("totalCoins"));
         Assert.Equal("Purchased", Text("adFreeCost"));
@@ -129,7 +129,7 @@ public class MenuTests
         Assert.True(Find("purchaseHat").activeSelf);
         Assert.Equal("200", Text("coinCost"));
         Assert.True(Find("purchaseHat").GetComponent<Button>().interactable);
-        Do("click HatDisplay BuyHatWarning");
+        Do("click purchaseHat");
         Assert.True(Find("buyHatWarningPanel").activeSelf);
         Do("click HatDisplay BuyHat true");
         Assert.Equal(100, Pref("totalCoins"));
@@ -138,6 +138,9 @@ public class MenuTests
         Assert.Null(Find("buyHatWarningPanel"));
         Do("click HatDisplay Next");
         Assert.False(Find("purchaseHat").GetComponent<Button>().interactable);
+        Do("click purchaseHat");
+        Assert.Null(Find("buyHatWarningPanel"));
+        Assert.Equal(100, Pref("totalCoins"));
         Do("click HatDisplay SwapBuyCoinsPanel", "click HatDisplay BuyFewCoins");
         Assert.Equal(1100, Pref("totalCoins"));
         Assert.True(Find("purchaseHat").GetComponent<Button>().interactable);
@@ -158,7 +161,7 @@ public class MenuTests
         Do("click ArcadeDisplay Next", "click ArcadeDisplay SwapBuyCoinsPanel", "click ArcadeDisplay BuyFewCoins", "wait 0.1");
         Assert.Equal("1015", Text("coinText"));
         Assert.True(Find("playButton").GetComponent<Button>().interactable);
-        Do("click ArcadeDisplay SwapBuyCoinsPanel", "mouse ArcadeDisplay", "wait 1");
+        Do("click ArcadeDisplay SwapBuyCoinsPanel", "click playButton", "wait 1");
         Assert.Equal(995, Pref("totalCoins"));
         Assert.Equal("Arcade0", Application.loadedLevelName);
         Clean();
@@ -189,7 +192,9 @@ public class MenuTests
     [Fact]
     public void Job20_CurtainsCloseLoadTheNumberedSceneAndOpen()
     {
-        Start("pref newHat 1", "scene Menu", "wait 1");
+        Start("scene Menu", "click GameManager OptionsMenu", "wait 1");
+        Assert.Equal("Options", Application.loadedLevelName);
+        Do("pref newHat 1", "scene Menu", "wait 1");
         RectTransform left = Find("leftCurtain").GetComponent<RectTransform>();
         Assert.Equal(-1140, left.localPosition.x);
         Do("click GameManager GotoMyHaberdashery", "wait 0.2");

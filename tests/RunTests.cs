@@ -154,12 +154,12 @@ public class RunTests
     public void Job9_PauseFreezesAndUnpauseCountsDown()
     {
         Run(0);
-        Do("click pauseButton PauseGame");
+        Do("click pauseButton");
         Assert.Equal(0, Time.timeScale);
         float time = Time.time;
         Do("wait 1");
         Assert.Equal(time, Time.time);
-        Do("click pauseButton UnPauseGame");
+        Do("click pausePanel");
         Assert.Equal("3", Text("unpauseCountDown"));
         Do("wait 1.2");
         Assert.Equal("2", Text("unpauseCountDown"));

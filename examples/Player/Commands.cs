@@ -37,13 +37,20 @@ public static class Commands
                 break;
             case "hit": Hit(Word(1), Word(2)); break;
             case "click":
-                GameObject receiver = GameObject.Find(Word(1));
-                if (receiver is null) Console.WriteLine("no active object " + Word(1));
-                else Act(() => receiver.SendMessage(Word(2), Argument(Word(3))));
+                // A button is pressed only while interactable; its object's own events are refused too.
+                GameObject receiver = Active(Word(1));
+                Button button = receiver?.GetComponent<Button>();
+                if (receiver is null) break;
+                if (button?.interactable == false || (Word(2) is null && button is null)) Console.WriteLine("can't press " + Word(1));
+                else if (Word(2) is null) Act(() => Host.Click(button));
+                else Act(() => Host.Click(receiver, Word(2), Argument(Word(3))));
                 break;
             case "type": Act(() => Field<InputField>(Word(1)).text = string.Join(" ", words.Skip(2))); break;
             case "slide": Act(() => Field<Slider>(Word(1)).value = Number(2)); break;
-            case "mouse": Act(() => Host.MouseDown(GameObject.Find(Word(1)))); break;
+            case "mouse":
+                GameObject clicked = Active(Word(1));
+                if (clicked != null) Act(() => Host.MouseDown(clicked));
+                break;
             case "background": Act(() => Host.ApplicationPause(Word(1) == "on")); break;
             case "platform": Host.Platform = Enum.Parse<RuntimePlatform>(Word(1)); break;
             case "pref": Pref(Word(1), Word(2)); break;
@@ -55,11 +62,14 @@ public static class Commands
         }
     }
 
-    // An event happens in a frame; the frame also runs what it set off.
-    static void Act(Action action)
+    // An event happens in a frame, after Start; the frame also runs what it set off.
+    static void Act(Action action) => Host.Frame(action);
+
+    static GameObject Active(string name)
     {
-        action();
-        Host.Frame();
+        GameObject found = GameObject.Find(name);
+        if (found is null) Console.WriteLine("no active object " + name);
+        return found;
     }
 
     static T Field<T>(string name) => Host.Components<T>().First(c => (c as Component).name == name);

@@ -177,9 +177,10 @@ public static class Scenes
     {
         Common();
         GameObject manager = Obj("GameManager", null, "GameManager");
-        manager.AddComponent<MenuManager>();
+        MenuManager menu = manager.AddComponent<MenuManager>();
         manager.AddComponent<GUISounds>();
         Button arcadeButton = Add<Button>("arcadeButton");
+        arcadeButton.onClick = menu.GotoMyArcade;
         arcadeButton.interactable = false;
         Add<ArcadeManager>("ArcadeManager").arcadeButton = arcadeButton;
         DailySlotRoll daily = Add<DailySlotRoll>("DailySlotRoll");
@@ -294,7 +295,9 @@ public static class Scenes
             return button;
         }
         menu.rollSlots = Rolling("rollSlots");
+        menu.rollSlots.onClick = menu.RollSlot;
         menu.rollAd = Rolling("rollAd");
+        menu.rollAd.onClick = menu.RollAd;
         menu.shortCutTxt = Label("shortCutTxt", display, "Down to Play Again").gameObject;
         menu.shortCutTxt.SetActive(false);
         menu.arcadeCost = Label("arcadeCost", display, "Costs coins to play again").gameObject;
@@ -316,7 +319,9 @@ public static class Scenes
         menu.pauseButton.AddComponent<Button>();
         menu.pauseButton.AddComponent<AudioSource>();
         PauseManager pause = menu.pauseButton.AddComponent<PauseManager>();
+        menu.pauseButton.GetComponent<Button>().onClick = pause.PauseGame;
         pause.pausePanel = Obj("pausePanel", hud, null, false);
+        pause.pausePanel.AddComponent<Button>().onClick = pause.UnPauseGame;
         pause.unpauseCountDown = Label("unpauseCountDown", pause.pausePanel);
         pause.pauseImage = Obj("pauseImage", pause.pausePanel);
 
@@ -379,7 +384,7 @@ public static class Scenes
         display.coinCost = Label("coinCost", shop);
         display.questionMarks = Art("questionMarks");
         display.purchaseHat = Obj("purchaseHat", shop, null, false);
-        display.purchaseHat.AddComponent<Button>();
+        display.purchaseHat.AddComponent<Button>().onClick = display.BuyHatWarning;
         display.lockedHat = Obj("lockedHat", shop, null, false);
         display.ownedHat = Obj("ownedHat", shop, null, false);
         display.buyCoinsPanel = Obj("buyCoinsPanel", shop, null, false);
@@ -407,7 +412,7 @@ public static class Scenes
         display.coinGUI = coinCanvas;
         display.coinCost = Label("coinCost", machine);
         display.playButton = Obj("playButton", machine);
-        display.playButton.AddComponent<Button>();
+        display.playButton.AddComponent<Button>().onClick = display.PlayArcade;
         display.lockImage = Obj("lockImage", machine, null, false);
         display.buyCoinsPanel = Obj("buyCoinsPanel", machine, null, false);
         display.hsPanel = Obj("hsPanel", machine, null, false);
@@ -448,6 +453,7 @@ public static class Scenes
         options.creditsPanel = Obj("creditsPanel", menu, null, false);
         options.adFreePanel = Obj("adFreePanel", menu, null, false);
         options.adButton = Add<Button>("adButton", menu);
+        options.adButton.onClick = options.SwapAdFreePanel;
         options.adFreeX = Add<Image>("adFreeX", menu);
         options.adFreeCost = Label("adFreeCost", menu);
         Add<InputField>("promoCodeField", menu);
@@ -468,6 +474,7 @@ public static class Scenes
         slots.buyCoinsPanel = Obj("buyCoinsPanel", machine, null, false);
         slots.reRollSlots = Add<Button>("reRollSlots", slots.displayPanel);
         slots.reRollSlots.interactable = false;
+        slots.reRollSlots.onClick = slots.RollAgain;
         slots.prizeText = Label("prizeText", slots.displayPanel);
         slots.newHatImage = Add<Image>("newHatImage", slots.displayPanel, null, false).gameObject;
         slots.newHatCallouts = new Sprite[HatScripts.Length];
