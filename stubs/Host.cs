@@ -1,7 +1,8 @@
 // Stand-in for the engine's own loop, and its one host-facing class: the player example and the
 // tests register and load scenes, run frames, feed keys, axes, touches and contacts, and read the
-// lines the stand-in printed. Scripts get their messages in Unity's order: pending Starts, Updates,
-// due invokes and coroutines, end-of-frame waits, scene activation, then deferred destroys.
+// lines the stand-in printed. Scripts get their messages in Unity's order: pending Starts, input
+// events (then the Starts of what they created), Updates, due invokes and coroutines, end-of-frame
+// waits, scene activation, then deferred destroys.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -428,10 +429,11 @@ namespace UnityEngine
         {
             bool received = false;
             foreach (MonoBehaviour script in target.GetComponents<MonoBehaviour>())
-                if (Method(script.GetType(), name, value is object) is object && !(firstOnly && received))
+                if (Method(script.GetType(), name, value is object) is object)
                 {
                     received = true;
                     Call(script, name, value);
+                    if (firstOnly) break;
                 }
             if (!received) Print("SendMessage " + name + " has no receiver!");
         }

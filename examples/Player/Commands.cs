@@ -39,8 +39,8 @@ public static class Commands
             case "click":
                 // A button is pressed only while interactable; its object's own events are refused too.
                 GameObject receiver = Active(Word(1));
-                Button button = receiver?.GetComponent<Button>();
                 if (receiver is null) break;
+                Button button = receiver.GetComponent<Button>();
                 if (button?.interactable == false || (Word(2) is null && button is null)) Console.WriteLine("can't press " + Word(1));
                 else if (Word(2) is null) Act(() => Host.Click(button));
                 else Act(() => Host.Click(receiver, Word(2), Argument(Word(3))));
