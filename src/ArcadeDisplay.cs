@@ -108,6 +108,7 @@ public class ArcadeDisplay : MonoBehaviour {
 			lockImage.SetActive(true);
 			hsPanel.SetActive(false);
 			playButton.SetActive(false);
+			playButtonActual.interactable = false;
 			GetComponent <Collider>().enabled = false;
 		}
 		coinCost.text = (cost[arcadeNum]).ToString();
@@ -128,7 +129,7 @@ public class ArcadeDisplay : MonoBehaviour {
 		if(buyCoinsPanel.activeSelf)
 		{
 			buyCoinsPanel.SetActive(false);
-			GetComponent <Collider>().enabled = true;
+			GetComponent <Collider>().enabled = playButtonActual.interactable;
 		}
 		else
 		{

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 public class BonusMessenger : MonoBehaviour {
 
 	/// <summary>
-	/// Slots whose text is empty count as free. FadeText does not clear text, so a slot stays
-	/// occupied once it has been used.
+	/// Slots whose text is empty count as free. FadeText clears the text once it has faded, which
+	/// frees the slot.
 	/// </summary>
 	public Text[] bonusMessages;														
 	GameObject GameManager;
@@ -68,5 +68,6 @@ public class BonusMessenger : MonoBehaviour {
 			text.fontSize = newSize;
 			yield return new WaitForSeconds(.01f);
 		}
+		text.text = string.Empty;
 	}
 }

@@ -277,7 +277,7 @@ public class Hats : MonoBehaviour {
         StartCoroutine(Grow());
     }
 
-    public void SetIsGrowing(bool newBool) { isGrowing = false; }
+    public void SetIsGrowing(bool newBool) { isGrowing = newBool; }
 
     public bool GetGrowing() { return isGrowing; }
     

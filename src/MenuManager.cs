@@ -53,13 +53,14 @@ public class MenuManager : MonoBehaviour
 
 	void Update ()
     {
-		// Replay by keyboard or stick works only once the replay menu has finished lowering, or at
-		// any time in the Menu scene. Pushing the stick down to -0.25 or further counts as a
-		// press.
+		// Replay by keyboard or stick works only once the replay menu has finished lowering, and
+		// only once, or at any time in the Menu scene. Pushing the stick down to -0.25 or further
+		// counts as a press.
 		if ((gameOver && menuLowered) || Application.loadedLevelName == "Menu")
         {
 			if (Input.GetKeyDown ("down") || Input.GetKeyDown ("space") || Input.GetKeyDown ("s") || Input.GetAxis ("Vertical") <= -0.25)
             {
+				menuLowered = false;
 				PlayGame ();
 			}
 		}
@@ -181,7 +182,7 @@ public class MenuManager : MonoBehaviour
 	}
 	/// <summary>
 	/// The button is disabled first, so the 50-coin reward can be claimed only once per replay
-	/// screen. Afterwards, slots unlock only when the total is above 100.
+	/// screen. Afterwards, slots unlock when the total is 100 or more, as on the replay screen.
 	/// </summary>
 	public void RollAd()
     {
@@ -193,7 +194,7 @@ public class MenuManager : MonoBehaviour
         {
             ShowArcadeCost();
         }
-        if (PlayerPrefs.GetInt("totalCoins") > 100 && !rollSlots.IsInteractable())
+        if (PlayerPrefs.GetInt("totalCoins") >= 100 && !rollSlots.IsInteractable())
         {
             rollSlots.interactable = true;
             // Starting at 3 degrees makes Wobble's alternating 6-degree steps swing the button

@@ -15,12 +15,13 @@ public class Wobble : MonoBehaviour
     }
 
     /// <summary>
-    /// Disabling the component does not stop its coroutine; clearing wobble ends the loop at its
-    /// next check.
+    /// Disabling the component does not stop its coroutine on its own, so it is stopped here; a
+    /// quick re-enable would otherwise set wobble again and leave two loops running.
     /// </summary>
     void OnDisable()
     {
         wobble = false;
+        StopAllCoroutines();
     }
 
 	IEnumerator WobbleObject()

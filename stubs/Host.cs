@@ -389,7 +389,7 @@ namespace UnityEngine
         internal static void StopCoroutines(MonoBehaviour owner, string name)
         {
             foreach (Coroutine c in coroutines)
-                if (ReferenceEquals(c.owner, owner) && c.name == name) c.done = true;
+                if (ReferenceEquals(c.owner, owner) && (name is null || c.name == name)) c.done = true;
         }
 
         internal static void InvokeRepeating(MonoBehaviour owner, string method, float delay, float rate) =>

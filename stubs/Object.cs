@@ -142,6 +142,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value = null) =>
             Host.StartCoroutine(this, (IEnumerator)Host.Call(this, methodName, value), methodName);
         public void StopCoroutine(string methodName) => Host.StopCoroutines(this, methodName);
+        public void StopAllCoroutines() => Host.StopCoroutines(this, null);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Host.InvokeRepeating(this, methodName, time, repeatRate);
     }

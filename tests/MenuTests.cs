@@ -155,9 +155,13 @@ public class MenuTests
         Assert.Equal("1/3", Text("arcadeCounter"));
         Assert.Equal("-20", Text("coinCost"));
         Assert.False(Find("playButton").GetComponent<Button>().interactable);
+        Do("click ArcadeDisplay SwapBuyCoinsPanel", "click ArcadeDisplay SwapBuyCoinsPanel", "mouse ArcadeDisplay", "wait 1");
+        Assert.Equal(15, Pref("totalCoins"));
         Do("click ArcadeDisplay Back");
         Assert.True(Find("arcade2").activeSelf);
         Assert.True(Find("lockImage").activeSelf);
+        Do("scene MyArcade", "wait 1", "mouse ArcadeDisplay", "wait 1");
+        Assert.Equal("MyArcade", Application.loadedLevelName);
         Do("click ArcadeDisplay Next", "click ArcadeDisplay SwapBuyCoinsPanel", "click ArcadeDisplay BuyFewCoins", "wait 0.1");
         Assert.Equal("1015", Text("coinText"));
         Assert.True(Find("playButton").GetComponent<Button>().interactable);

@@ -208,6 +208,8 @@ public class RunTests
         Do("key down", "wait 1");
         Assert.Equal(10, Pref("totalCoins"));
         Assert.Equal("Arcade0", Application.loadedLevelName);
+        Do("pref totalCoins 60", "wait 0.5", "hit pillar", "wait 2", "axis Vertical -1 1");
+        Assert.Equal(40, Pref("totalCoins"));
         Clean();
     }
 
