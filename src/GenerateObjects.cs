@@ -234,7 +234,7 @@ public class GenerateObjects : MonoBehaviour {
 				}
 				spawnLoc = spawns[Random.Range(0,spawns.Length)].transform.position;
 				
-				newObject = (GameObject) Instantiate(spawnType, spawnLoc, spawnType.transform.rotation);
+				newObject = Instantiate(spawnType, spawnLoc, spawnType.transform.rotation);
 				// Faces each object outward from the world centre so it stands upright on the
 				// surface.
 				newObject.transform.rotation = Quaternion.LookRotation(newObject.transform.position - SheepCenter.transform.position);

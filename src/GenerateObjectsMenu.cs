@@ -39,7 +39,7 @@ public class GenerateObjectsMenu : MonoBehaviour {
 			spawnHat++;
 			Vector3 spawnLoc = spawns[Random.Range(0,spawns.Length)].transform.position;
 			
-			GameObject newObject = (GameObject) Instantiate(spawnType, spawnLoc, spawnType.transform.rotation);
+			GameObject newObject = Instantiate(spawnType, spawnLoc, spawnType.transform.rotation);
 
 			newObject.transform.rotation = Quaternion.LookRotation(newObject.transform.position - SheepCenter.transform.position);
 			

@@ -6,7 +6,7 @@ public class HatBoxWizard : MonoBehaviour {
     private int hatNum;
     
     void Start() {
-        hatNum = UnityEngine.Random.Range(0, hatTypes.Length);
+        hatNum = Random.Range(0, hatTypes.Length);
 
         int count = 0;
         while (PlayerPrefs.GetInt("isHatUnlocked" + hatNum.ToString()) <= 0) {
@@ -14,7 +14,7 @@ public class HatBoxWizard : MonoBehaviour {
                 hatNum = 4;
                 break;
             }
-            hatNum = UnityEngine.Random.Range(0, hatTypes.Length);
+            hatNum = Random.Range(0, hatTypes.Length);
             count++;
         }
 

@@ -200,7 +200,7 @@ public class Hats : MonoBehaviour {
         }
 
         
-        currentHat = (GameObject)Instantiate(newHat, hatSpawn.transform.position, hatSpawn.transform.rotation);
+        currentHat = Instantiate(newHat, hatSpawn.transform.position, hatSpawn.transform.rotation);
         // Set the hat spawn location as the hat's parent
         currentHat.transform.parent = hatSpawn.transform;
     }
@@ -229,7 +229,7 @@ public class Hats : MonoBehaviour {
             Destroy(currentHat.gameObject);
         }
 
-        currentHat = (GameObject)Instantiate(hatTypes[hatNum], hatSpawn.transform.position, hatSpawn.transform.rotation);
+        currentHat = Instantiate(hatTypes[hatNum], hatSpawn.transform.position, hatSpawn.transform.rotation);
         // Set the hat spawn location as the hat's parent
         currentHat.transform.parent = hatSpawn.transform;
     }
@@ -237,7 +237,7 @@ public class Hats : MonoBehaviour {
     public IEnumerator StartingHat(int hatNum) {
         yield return new WaitForSeconds(.03f);
 
-        currentHat = (GameObject)Instantiate(hatTypes[hatNum], hatSpawn.transform.position, hatSpawn.transform.rotation);
+        currentHat = Instantiate(hatTypes[hatNum], hatSpawn.transform.position, hatSpawn.transform.rotation);
         // Set the hat spawn location as the hat's parent
         currentHat.transform.parent = hatSpawn.transform;
     }

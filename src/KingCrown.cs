@@ -16,7 +16,7 @@ public class KingCrown : MonoBehaviour
 		int randNum = UnityEngine.Random.Range(0,3);
 		if(randNum == 0)
 		{
-			spawnedGrail = (GameObject)Instantiate(grail,grail.transform.position,grail.transform.rotation);
+			spawnedGrail = Instantiate(grail,grail.transform.position,grail.transform.rotation);
 		}
 	}
 

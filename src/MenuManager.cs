@@ -79,7 +79,7 @@ public class MenuManager : MonoBehaviour
 			totalFrames += 1f/Time.deltaTime;
 			frameCount++;
 		}
-		float currentFrameRate = (totalFrames/(float)frameCount);
+		float currentFrameRate = totalFrames/frameCount;
 		if (currentFrameRate >= 50f) {
 			PlayerPrefs.SetInt ("FrameRate", 60);
 		} else if (currentFrameRate < 28f) {
@@ -226,10 +226,10 @@ public class MenuManager : MonoBehaviour
 		// Matching the best score is not a new high.
 		if (score > PlayerPrefs.GetInt (holdHighScoreName)) {
 			PlayerPrefs.SetInt (holdHighScoreName, score);
-			bestScore.GetComponent<Text> ().text = "New High Score!";
+			bestScore.text = "New High Score!";
 			yourScore.text = PlayerPrefs.GetInt (holdHighScoreName).ToString();
 		} else {
-			bestScore.GetComponent<Text> ().text = "Best: " + PlayerPrefs.GetInt (holdHighScoreName);
+			bestScore.text = "Best: " + PlayerPrefs.GetInt (holdHighScoreName);
 			yourScore.text = "Score: " + score.ToString();
 		}
 		coinsEarned.text = "Coins +" + superiorityEarned.ToString();

@@ -114,9 +114,9 @@ public class Options : MonoBehaviour {
 	void SetTutorialText(){	
 		// 0 means the tutorial is on. This is also the value of a missing key.
 		if(PlayerPrefs.GetInt("Tutorial") == 0){
-			tutorialTxt.GetComponent<Text>().text = "Tutorial: On";
+			tutorialTxt.text = "Tutorial: On";
 		} else {
-			tutorialTxt.GetComponent<Text>().text = "Tutorial: Off";
+			tutorialTxt.text = "Tutorial: Off";
 		}
 	}
 

@@ -9,7 +9,7 @@ public class SpawnSheep : MonoBehaviour {
 	void Awake () {
 		// The sheep is spawned in Awake so it exists before other scripts' Start methods look it
 		// up.
-		currentSheep = (GameObject)Instantiate (sheep, new Vector3 (0, 0, -5), sheep.transform.rotation);
+		currentSheep = Instantiate (sheep, new Vector3 (0, 0, -5), sheep.transform.rotation);
 		currentSheep.transform.parent = sheepCenter.transform;
 	}
 }

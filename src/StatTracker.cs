@@ -52,7 +52,7 @@ public class StatTracker : MonoBehaviour
     void Update()
     {
         superiority.text = score.ToString();
-        hats.text = ("x" + numHatsCollected).ToString();
+        hats.text = "x" + numHatsCollected;
     }
 
 
