@@ -27,8 +27,8 @@ public class GarbageSweeper : MonoBehaviour {
 			if(Hats.GetIsAnarchy())
 			{
 				// The range 1 to 2 gives a 50% chance that anarchy keeps an object.
-				int count = Random.Range(1, 3);
-				if(count%2 == 0)
+				int roll = Random.Range(1, 3);
+				if(roll%2 == 0)
 				{
 					return;
 				}

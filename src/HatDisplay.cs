@@ -46,7 +46,7 @@ public class HatDisplay : MonoBehaviour {
     }
     
     public void Next() {
-        int tempHat = currentDisplayHat;
+        int previousHat = currentDisplayHat;
 
         if (currentDisplayHat < lastHat) {
             currentDisplayHat = currentDisplayHat + 1;
@@ -54,11 +54,11 @@ public class HatDisplay : MonoBehaviour {
             currentDisplayHat = 0;
         }
 
-        NextHat(tempHat);
+        NextHat(previousHat);
     }
 
     public void Back() {
-        int tempHat = currentDisplayHat;
+        int previousHat = currentDisplayHat;
         
         if (0 < currentDisplayHat) {
             currentDisplayHat = currentDisplayHat - 1;
@@ -66,7 +66,7 @@ public class HatDisplay : MonoBehaviour {
             currentDisplayHat = lastHat;
         }
 
-        NextHat(tempHat);
+        NextHat(previousHat);
     }
 
     private void SetHat(int hatNum) {

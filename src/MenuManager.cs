@@ -73,13 +73,13 @@ public class MenuManager : MonoBehaviour
 	IEnumerator FindTargetFrameRate()
     {
 		int frameCount = 0;
-		float totalFrames = 0;
+		float totalFrameRate = 0;
 		while (frameCount < 20) {
 			yield return new WaitForEndOfFrame ();
-			totalFrames += 1f/Time.deltaTime;
+			totalFrameRate += 1f/Time.deltaTime;
 			frameCount++;
 		}
-		float currentFrameRate = totalFrames/frameCount;
+		float currentFrameRate = totalFrameRate/frameCount;
 		if (currentFrameRate >= 50f) {
 			PlayerPrefs.SetInt ("FrameRate", 60);
 		} else if (currentFrameRate < 28f) {
@@ -209,7 +209,7 @@ public class MenuManager : MonoBehaviour
 	/// elsewhere, e.g. hsArcade1. An unset key reads 0, so any positive first score counts as a new
 	/// high.
 	/// </summary>
-	public void ShowReplayMenu(int score, int superiorityEarned)
+	public void ShowReplayMenu(int score, int numCoinsEarned)
     {
 		pauseButton.SetActive (false);
 		StartCoroutine(LowerMenu());
@@ -232,7 +232,7 @@ public class MenuManager : MonoBehaviour
 			bestScore.text = "Best: " + PlayerPrefs.GetInt (holdHighScoreName);
 			yourScore.text = "Score: " + score.ToString();
 		}
-		coinsEarned.text = "Coins +" + superiorityEarned.ToString();
+		coinsEarned.text = "Coins +" + numCoinsEarned.ToString();
 		gameOver = true;
 		
 		if (PlayerPrefs.GetInt ("totalCoins") >= 100)

@@ -28,12 +28,12 @@ public class PunchlineImage : MonoBehaviour
 		if (risen)
         {
 			heHasRisen.transform.Translate(Vector2.up * Time.deltaTime * 50f);
-			Color alphaUp = heHasRisen.GetComponent<Image> ().color;
+			Color fadedColor = heHasRisen.GetComponent<Image> ().color;
 			// Alpha drops per frame, not per second: from 1 it reaches 0 after about 118 frames,
 			// roughly 2 s at 60 fps. The 50 units per second of rise does not depend on frame
 			// rate.
-			alphaUp.a = alphaUp.a - 0.0085F;
-			heHasRisen.GetComponent<Image> ().color = alphaUp;
+			fadedColor.a = fadedColor.a - 0.0085F;
+			heHasRisen.GetComponent<Image> ().color = fadedColor;
 		}
 	}
 
@@ -99,9 +99,9 @@ public class PunchlineImage : MonoBehaviour
 		heHasRisen.GetComponent<Image> ().color = risenColor;
 	}
 
-	public void ChangeImage(Sprite text)
+	public void ChangeImage(Sprite image)
     {
-        punchline.GetComponent<Image>().sprite = text;
+        punchline.GetComponent<Image>().sprite = image;
         StartCoroutine(Show());
         
     }
@@ -109,9 +109,9 @@ public class PunchlineImage : MonoBehaviour
     /// <summary>
     /// Unlike ChangeImage, no timer hides this; it stays until Hide is called.
     /// </summary>
-    public void ChangeImageAndStay(Sprite text)
+    public void ChangeImageAndStay(Sprite image)
     {
-       punchline.GetComponent<Image>().sprite = text;
+       punchline.GetComponent<Image>().sprite = image;
         
         punchline.SetActive(true);
         

@@ -18,7 +18,7 @@ public class Rotate : MonoBehaviour {
 	private float raptorTurnSpeed;
 	private float spaceTurnSpeed;
 	private float chefTurnSpeed;
-	private float sensitivy = 0.08f;
+	private float sensitivity = 0.08f;
 
 	private Vector2 startPos;
 	private Vector2 direction;
@@ -48,12 +48,12 @@ public class Rotate : MonoBehaviour {
 		if(rotateSpeed > 0.0f){
 			//DESKTOP CONTROLS
 			if(PlayerPrefs.GetInt("Tutorial") == 0){
-				if((Input.GetKey("left") || Input.GetKey("a") || Input.GetAxis ("Horizontal") <= -sensitivy) && MenuManager.tutorialStep >= 0){
+				if((Input.GetKey("left") || Input.GetKey("a") || Input.GetAxis ("Horizontal") <= -sensitivity) && MenuManager.tutorialStep >= 0){
 					transform.Rotate (Vector3.forward, turnSpeed*Time.deltaTime);
 					if(MenuManager.tutorialStep == 0){
 						MenuManager.StepTwo();
 					}
-				} else if(Input.GetKey("right") || Input.GetKey("d") || Input.GetAxis ("Horizontal") >= sensitivy){
+				} else if(Input.GetKey("right") || Input.GetKey("d") || Input.GetAxis ("Horizontal") >= sensitivity){
 					if(MenuManager.tutorialStep >= 1){
 						transform.Rotate (Vector3.back, turnSpeed*Time.deltaTime);
 						if(MenuManager.tutorialStep == 1){
@@ -61,7 +61,7 @@ public class Rotate : MonoBehaviour {
 						}
 					}
 				}
-				if(Input.GetKeyDown("space") || Input.GetKeyDown("w") || Input.GetKeyDown("up") || Input.GetAxis ("Vertical") >= sensitivy){
+				if(Input.GetKeyDown("space") || Input.GetKeyDown("w") || Input.GetKeyDown("up") || Input.GetAxis ("Vertical") >= sensitivity){
 					if(MenuManager.tutorialStep >= 2){
 						sheep.GetComponent<Sheep>().StartJump();
 						if(MenuManager.tutorialStep == 2){
@@ -101,9 +101,9 @@ public class Rotate : MonoBehaviour {
 				//no tutorial-stuffs
 			} else {
 				//Desktop Controls
-				if(Input.GetKey("left") || Input.GetKey("a") || Input.GetAxis ("Horizontal") <= -sensitivy){
+				if(Input.GetKey("left") || Input.GetKey("a") || Input.GetAxis ("Horizontal") <= -sensitivity){
 					transform.Rotate (Vector3.forward, turnSpeed*Time.deltaTime);
-				} else if(Input.GetKey("right") || Input.GetKey("d") || Input.GetAxis ("Horizontal") >= sensitivy){
+				} else if(Input.GetKey("right") || Input.GetKey("d") || Input.GetAxis ("Horizontal") >= sensitivity){
 					// The left-only hat blocks right turns outside the tutorial.
 					if(!Hats.GetLeftOnly()){
 						transform.Rotate (Vector3.back, turnSpeed*Time.deltaTime);

@@ -101,13 +101,13 @@ public class Sheep : MonoBehaviour {
 
 			if (otherTag == "enemy") {
 
-				string ourObjectName = check.gameObject.name;
+				string otherName = check.gameObject.name;
 
 				// Trees are matched by the parent name, since their colliders are the Leaves and
 				// Trunk children.
 				GameObject checkObj = check.gameObject.transform.parent.gameObject;
 
-					if (ourObjectName == "rock" && Hats.GetBreakRock()) {
+					if (otherName == "rock" && Hats.GetBreakRock()) {
 						//break rock
 						Instantiate (Hats.rockHit, transform.position, transform.rotation);
 						sfxScript.PlayRockBreak ();
@@ -124,14 +124,14 @@ public class Sheep : MonoBehaviour {
 						BonusMessenger.PointBonus (50);
 						StartCoroutine (CutTree (check.gameObject.transform.parent.gameObject));
 
-					} else if (ourObjectName == "spikepitV2" && Hats.GetIsGimp ()) {
+					} else if (otherName == "spikepitV2" && Hats.GetIsGimp ()) {
 						//run through spikes
 						sfxScript.PlaySpikePain ();
 						Instantiate (Hats.efefText, transform.position, transform.rotation);
 						StatTracker.IncrementSpikesRunOver ();
 						BonusMessenger.PointBonus (50);
 
-					} else if (ourObjectName == "mine" && Hats.GetIsArmy ()) {
+					} else if (otherName == "mine" && Hats.GetIsArmy ()) {
 						//step on mine
 						Instantiate (Hats.mineHit, transform.position, transform.rotation);
 						sfxScript.PlayMineExplode ();
@@ -148,24 +148,24 @@ public class Sheep : MonoBehaviour {
 					} else {
 
 						//deaths!  you know the drill
-						if (ourObjectName == "rock") {
+						if (otherName == "rock") {
 							PlayerPrefs.SetInt ("deathsByRocks", PlayerPrefs.GetInt ("deathsByRocks") + 1);
 							sfxScript.PlayRockDeath ();
 						} else if (checkObj.name == "tree") {
 							PlayerPrefs.SetInt ("deathsByTrees", PlayerPrefs.GetInt ("deathsByTrees") + 1);
 							sfxScript.PlayRockDeath ();
-						} else if (ourObjectName == "spikepitV2") {
+						} else if (otherName == "spikepitV2") {
 							PlayerPrefs.SetInt ("deathsBySpikes", PlayerPrefs.GetInt ("deathsBySpikes") + 1);
 							sfxScript.PlaySpikeDeath ();
-						} else if (ourObjectName == "fire") {
+						} else if (otherName == "fire") {
 							PlayerPrefs.SetInt ("deathsByFire", PlayerPrefs.GetInt ("deathsByFire") + 1);
 							sfxScript.PlayFireDeath ();
-						} else if (ourObjectName == "mine") {
+						} else if (otherName == "mine") {
 							Instantiate (Hats.mineHit, transform.position, transform.rotation);
 							PlayerPrefs.SetInt ("deathsByMines", PlayerPrefs.GetInt ("deathsByMines") + 1);
 							sfxScript.PlayMineDeath ();
 							Destroy (check.gameObject);
-						} else if (ourObjectName == "pillar") {
+						} else if (otherName == "pillar") {
 							PlayerPrefs.SetInt ("deathByPillars", PlayerPrefs.GetInt ("deathByPillars") + 1);
 							sfxScript.PlayRockDeath ();
 						}
@@ -195,9 +195,9 @@ public class Sheep : MonoBehaviour {
 					
 			} else if (otherTag == "miniSheep") {
 					//you ate something super tasty!
-					string ourObjectName = check.gameObject.name;
+					string otherName = check.gameObject.name;
 
-					if (ourObjectName == "miniSheep") {
+					if (otherName == "miniSheep") {
 						sfxScript.PlayNom ();
 						Instantiate (Hats.nomNomText, transform.position, transform.rotation);
 
@@ -212,7 +212,7 @@ public class Sheep : MonoBehaviour {
 						Destroy (check.gameObject);
 
 
-					} else if (ourObjectName == "miniHookerSheep") {
+					} else if (otherName == "miniHookerSheep") {
 						Instantiate (Hats.chaChingText, transform.position, transform.rotation);
 						IncreaseCoins ();
 						BonusMessenger.PointBonus (75);
@@ -378,9 +378,9 @@ public class Sheep : MonoBehaviour {
 		if (isFallout) {
 			Camera.main.transform.parent = null;
 			Destroy (SheepCenter);
-			GameObject[] goodbyeTrees = GameObject.FindGameObjectsWithTag ("enemy");
-			for(var i = 0 ; i < goodbyeTrees.Length ; i ++) {
-				Destroy(goodbyeTrees[i]);
+			GameObject[] goodbyeEnemies = GameObject.FindGameObjectsWithTag ("enemy");
+			for(var i = 0 ; i < goodbyeEnemies.Length ; i ++) {
+				Destroy(goodbyeEnemies[i]);
 			}
 
 			GameObject[] goodbyeHats = GameObject.FindGameObjectsWithTag ("parentHatBox");

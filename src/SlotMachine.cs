@@ -81,7 +81,7 @@ public class SlotMachine : MonoBehaviour {
 	IEnumerator SlotClicks () {
 		// Range 1 to 100. Hat if at or below hatChance, 15 or below gives many coins, 50 or below
 		// some coins, else lose. With hatChance 5 that is 5% hat, 10% many, 35% some, 50% lose.
-		int newInt = Random.Range (1, 101);
+		int roll = Random.Range (1, 101);
 
 		//small chance of hat
 		int hatChance = 5;
@@ -97,11 +97,11 @@ public class SlotMachine : MonoBehaviour {
 		//if you've never rolled before or you have none of these yet
 		if (PlayerPrefs.GetInt ("numSlotRolls") <= 0 && PlayerPrefs.GetInt ("isHatUnlocked11") <= 0) {
 			gameObject.GetComponent<Animator> ().SetInteger ("roll", 5);
-		} else if (newInt <= hatChance && PlayerPrefs.GetInt ("totalHatsUnlocked") < 19) {
+		} else if (roll <= hatChance && PlayerPrefs.GetInt ("totalHatsUnlocked") < 19) {
 			gameObject.GetComponent<Animator> ().SetInteger ("roll", 5);
-		} else if (newInt <= manyCoins) {
+		} else if (roll <= manyCoins) {
 			gameObject.GetComponent<Animator> ().SetInteger ("roll", 6);
-		} else if (newInt <= someCoins) {
+		} else if (roll <= someCoins) {
 			gameObject.GetComponent<Animator> ().SetInteger ("roll", 7);
 		} else {
 			gameObject.GetComponent<Animator> ().SetInteger ("roll", Random.Range (1, 5));
@@ -126,7 +126,7 @@ public class SlotMachine : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("numSlotRolls") <= 0 && PlayerPrefs.GetInt ("isHatUnlocked11") <= 0) {
 			NewHat (11);
 			ShowDisplay ();
-		} else if (newInt <= hatChance && PlayerPrefs.GetInt ("totalHatsUnlocked") < 19) {
+		} else if (roll <= hatChance && PlayerPrefs.GetInt ("totalHatsUnlocked") < 19) {
 			
 			// Hats 6 to 26. If the pick is taken, the lowest locked one is used; if all are taken
 			// it stays as picked.
@@ -143,9 +143,9 @@ public class SlotMachine : MonoBehaviour {
 
 			NewHat (newHatNum);
 			ShowDisplay ();
-		} else if (newInt <= manyCoins) {
+		} else if (roll <= manyCoins) {
 			MoreCoins ();
-		} else if (newInt <= someCoins) {
+		} else if (roll <= someCoins) {
 			SomeCoins ();
 		} else {
 			Lose ();
