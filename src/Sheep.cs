@@ -84,8 +84,7 @@ public class Sheep : MonoBehaviour {
 			sfxScript.PlayJump ();
 
 			Hats.SetIsJumping (true);
-			// Pause is disabled mid-jump, presumably so the coroutine cannot be frozen halfway; it
-			// is re-enabled when the jump ends.
+			// Pause is disabled mid-jump and re-enabled when the jump ends.
 			pauseButton.interactable = false;
 
 			StartCoroutine (Jump ());
@@ -170,8 +169,8 @@ public class Sheep : MonoBehaviour {
 							sfxScript.PlayRockDeath ();
 						}
 
-						// Death is only recorded here; Kill is expected to be called by whatever
-						// handles the snapshot.
+						// Death is only recorded here; CaptureScreen calls Kill once the snapshot is
+						// taken.
 						CaptureScreen.TakeSnapShot (false);
 					}
 
@@ -360,8 +359,8 @@ public class Sheep : MonoBehaviour {
 		transform.localPosition = startPos;
 
 		if (Hats.GetCurrentHat () != null) {
-			// Per-hat death key made from the spawned hat name, e.g. "CowboySpawnLoc(Clone)"
-			// becomes "CowboyDeaths".
+			// Per-hat death key made from the spawned hat name, e.g. "beerHelmetSpawnLoc(Clone)"
+			// becomes "beerHelmetDeaths".
 			string deathName = Hats.GetCurrentHat().name.Replace("SpawnLoc(Clone)", "Deaths");
 			PlayerPrefs.SetInt (deathName, PlayerPrefs.GetInt (deathName) + 1);
 		}
