@@ -22,8 +22,8 @@ public class GlowEffect : MonoBehaviour {
 		float tempAlpha = Mathf.PingPong(Time.time, 0.4f);
 		// Opacity pulses between 0.3 and 0.7.
 		tempAlpha += 0.3f;
-		Color temp = transform.GetComponent<SpriteRenderer>().color;
-		temp.a = tempAlpha;
-		transform.GetComponent<SpriteRenderer>().color = temp;
+		Color tempColor = transform.GetComponent<SpriteRenderer>().color;
+		tempColor.a = tempAlpha;
+		transform.GetComponent<SpriteRenderer>().color = tempColor;
 	}
 }

@@ -419,11 +419,11 @@ public class MenuManager : MonoBehaviour
 		leftArrow.SetActive (true);
 		// Both arrows are tilted to 93 degrees and given the same starting direction, so they rock
 		// together.
-		Vector3 hold = new Vector3 (0, 0, 93);
+		Vector3 holdAngle = new Vector3 (0, 0, 93);
 		leftArrow.GetComponent<Wobble>().SetIsLeft(false);
 		rightArrow.GetComponent<Wobble>().SetIsLeft(false);
-		leftArrow.transform.eulerAngles = hold;
-		rightArrow.transform.eulerAngles = hold;
+		leftArrow.transform.eulerAngles = holdAngle;
+		rightArrow.transform.eulerAngles = holdAngle;
         if(Application.isMobilePlatform)
         {
             tutorialText.text = "Touch Both Sides to Jump!";

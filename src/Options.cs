@@ -197,17 +197,17 @@ public class Options : MonoBehaviour {
 	/// </summary>
 	public void PromoCode(InputField input){
 			if(input.enabled){
-			string test = input.text.ToLower();
+			string code = input.text.ToLower();
 			for(int i=0; i<promoCodes.Length; i++){
-				if(promoCodes[i] == test){
-					if(PlayerPrefs.GetInt("promoCodes" + test) == 0){
-						PlayerPrefs.SetInt("promoCodes" + test, 1);
+				if(promoCodes[i] == code){
+					if(PlayerPrefs.GetInt("promoCodes" + code) == 0){
+						PlayerPrefs.SetInt("promoCodes" + code, 1);
 						input.enabled = false;
-						if(test == "playerlovessatan"){
+						if(code == "playerlovessatan"){
 							StartCoroutine(SpawnCoins(666, input));
-						} else if(test == "sheepisqueen"){
+						} else if(code == "sheepisqueen"){
 							StartCoroutine(SpawnCoins(777, input));
-						} else if(test == "hailpopesatan"){
+						} else if(code == "hailpopesatan"){
 							StartCoroutine(SpawnCoins(1000, input));
 						} else {
 							StartCoroutine(SpawnCoins(150, input));
